@@ -1,7 +1,6 @@
 using Database.Model.Sales;
 using System;
 using System.Threading.Tasks;
-using WebApi.Model.Admin;
 using WebApi.Model.POS;
 using WebApi.Model.Sales;
 using WebApi.Repo;

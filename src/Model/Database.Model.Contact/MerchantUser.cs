@@ -1,0 +1,10 @@
+namespace Database.Model.Contact
+{
+    public class MerchantUser
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+    }
+}

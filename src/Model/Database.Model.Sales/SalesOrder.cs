@@ -1,0 +1,10 @@
+namespace Database.Model.Sales
+{
+    public class SalesOrder
+    {
+        public int DocKey { get; set; }
+        public string DocNo { get; set; }
+        public bool IsCancelled { get; set; }
+        public string CancelReason { get; set; }
+    }
+}

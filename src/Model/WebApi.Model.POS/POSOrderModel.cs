@@ -1,0 +1,8 @@
+using Database.Model.POS;
+
+namespace WebApi.Model.POS
+{
+    public class POSOrderModel : POSOrder
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Database.Model.Inventory;
+
+namespace WebApi.Model.POS
+{
+    public class StockAdjustmentModel : StockAdjustment
+    {
+    }
+}

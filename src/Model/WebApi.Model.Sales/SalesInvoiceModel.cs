@@ -1,0 +1,8 @@
+using Database.Model.Sales;
+
+namespace WebApi.Model.Sales
+{
+    public class SalesInvoiceModel : SalesInvoice
+    {
+    }
+}
