@@ -1,4 +1,5 @@
 using Database.Model.Inventory;
+using System;
 using Database.Repo.Model;
 using System.Threading.Tasks;
 using WebApi.Repo.ApiClient;
@@ -31,9 +32,9 @@ namespace WebApi.Repo
                 searchValue = "blank_data_xxxx";
             }
             // Arguments become path segments in this order, e.g. "shoe", 2, 20 gives
-            // "api/Stock/GetProductItems/shoe/2/20"; searchValue is not URL-escaped, so a '/' or
-            // '?' in it changes the route.
-            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockItem>>($"api/Stock/GetProductItems/{searchValue}/{pageIndex}/{pageSize}", token);
+            // "api/Stock/GetProductItems/shoe/2/20"; searchValue is URL-escaped, so a '/' or
+            // '?' in it stays inside its segment.
+            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockItem>>($"api/Stock/GetProductItems/{Uri.EscapeDataString(searchValue)}/{pageIndex}/{pageSize}", token);
         }
 
         public async Task<StockItem> GetProductItemById(int productId, string token)
@@ -84,7 +85,7 @@ namespace WebApi.Repo
                 searchValue = "blank_data_xxxx";
             }
 
-            return await webApiExecuter.InvokeGet<PaginatedReponseModel<POSProductCategory>>($"api/POSSales/GetPOSProductCategories/{searchValue}/{pageIndex}/{pageSize}",token);
+            return await webApiExecuter.InvokeGet<PaginatedReponseModel<POSProductCategory>>($"api/POSSales/GetPOSProductCategories/{Uri.EscapeDataString(searchValue)}/{pageIndex}/{pageSize}",token);
         }
         public async Task<POSProductCategory> GetPOSProductCategoryById(int categoryId, string token)
         {
@@ -98,7 +99,7 @@ namespace WebApi.Repo
                 searchValue = "blank_data_xxxx";
             }
 
-            return await webApiExecuter.InvokeGet<PaginatedReponseModel<UOMCategory>>($"api/Stock/GetUOMCategoryByPage/{searchValue}/{pageIndex}/{pageSize}", token);
+            return await webApiExecuter.InvokeGet<PaginatedReponseModel<UOMCategory>>($"api/Stock/GetUOMCategoryByPage/{Uri.EscapeDataString(searchValue)}/{pageIndex}/{pageSize}", token);
         }
         public async Task<UOMCategoryModel> GetUOMCategoryById(int categoryId, string token)
         {
@@ -133,7 +134,7 @@ namespace WebApi.Repo
                 searchValue = "blank_data_xxxx";
             }
 
-            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockAdjustment>>($"api/Stock/GetStockAdjustmentByPage/{searchValue}/{pageIndex}/{pageSize}/{isCancelled}", token);
+            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockAdjustment>>($"api/Stock/GetStockAdjustmentByPage/{Uri.EscapeDataString(searchValue)}/{pageIndex}/{pageSize}/{isCancelled}", token);
         }
         public async Task<StockAdjustmentModel> GetStockAdjustmentById(int docKey, string token)
         {
@@ -168,7 +169,7 @@ namespace WebApi.Repo
                 searchValue = "blank_data_xxxx";
             }
 
-            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockReceived>>($"api/Stock/GetStockReceivedByPage/{searchValue}/{pageIndex}/{pageSize}/{isCancelled}", token);
+            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockReceived>>($"api/Stock/GetStockReceivedByPage/{Uri.EscapeDataString(searchValue)}/{pageIndex}/{pageSize}/{isCancelled}", token);
         }
         public async Task<StockReceivedModel> GetStockReceivedById(int docKey, string token)
         {
@@ -199,7 +200,7 @@ namespace WebApi.Repo
             {
                 searchValue = "blank_data_xxxx";
             }
-            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockLocation>>($"api/Stock/GetStockLocationByPage/{searchValue}/{pageIndex}/{pageSize}", token);
+            return await webApiExecuter.InvokeGet<PaginatedReponseModel<StockLocation>>($"api/Stock/GetStockLocationByPage/{Uri.EscapeDataString(searchValue)}/{pageIndex}/{pageSize}", token);
         }
         public async Task<StockLocation> GetStockLocationById(int Id, string token)
         {
