@@ -127,8 +127,11 @@ namespace WebApi.Stub
         /// </summary>
         public JsonObject UserOf(string token)
         {
-            JsonObject user = null;
-            return token != null && tokens.TryGetValue(token, out var id) && All("MerchantUser").TryGetValue(id, out user) ? user : null;
+            if (token != null && tokens.TryGetValue(token, out var id) && All("MerchantUser").TryGetValue(id, out var user))
+            {
+                return user;
+            }
+            return null;
         }
 
         private static string KeyName(string kind)
