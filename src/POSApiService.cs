@@ -145,7 +145,7 @@ namespace WebApi.Repo
         // POSOrder
         public async Task<ResponseModel> AddPOSOrder(POSOrderModel data, string token)
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
             var url = this.webApiExecuter.GetBaseUrl();
             var api = new WebApiExecuter(url, client);
             api.HandleToken(token);
@@ -156,7 +156,7 @@ namespace WebApi.Repo
         }
         public async Task<ResponseModel> UpdatePOSOrder(POSOrderModel data, string token)
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
             var url = this.webApiExecuter.GetBaseUrl();
             var api = new WebApiExecuter(url, client);
             api.HandleToken(token);
@@ -177,7 +177,7 @@ namespace WebApi.Repo
         }
         public async Task<string> SendEmail(SendReceiptEmail emailInfo, string token)
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
             var url = this.webApiExecuter.GetBaseUrl();
             var api = new WebApiExecuter(url, client);
             api.HandleToken(token);

@@ -20,8 +20,8 @@ namespace WebApi.Repo.ApiClient
         private readonly HttpClient httpClient;
 
         /// <summary>
-        /// The HttpClient's default headers are wiped and then rebuilt here. The token header set
-        /// later is shared by every request made through this client instance.
+        /// The HttpClient's default headers are wiped and then rebuilt here. The token header goes
+        /// on each request, so callers with different tokens can share this client instance.
         /// </summary>
         public WebApiExecuter(string baseUrl, HttpClient httpClient)
         {
@@ -46,21 +46,22 @@ namespace WebApi.Repo.ApiClient
         /// </summary>
         public async Task<T> InvokeGet<T>(string uri, string token)
         {
-            HandleToken(token);
-            return await httpClient.GetFromJsonAsync<T>(GetUrl(uri));
+            var response = await Send(HttpMethod.Get, uri, token, null);
+            response.EnsureSuccessStatusCode();
+            return await response.Content.ReadFromJsonAsync<T>();
         }
 
         public async Task<T> InvokeGetDataPage<T>(string uri, string token)
         {
-            HandleToken(token);
-            return await httpClient.GetFromJsonAsync<T>(GetUrl(uri));
+            var response = await Send(HttpMethod.Get, uri, token, null);
+            response.EnsureSuccessStatusCode();
+            return await response.Content.ReadFromJsonAsync<T>();
         }
 
         public async Task<T> InvokePost<T>(string uri, string token, T obj)
         {
-            HandleToken(token);
             // obj is serialized with System.Text.Json defaults.
-            var response = await httpClient.PostAsJsonAsync(GetUrl(uri), obj);
+            var response = await Send(HttpMethod.Post, uri, token, JsonContent.Create(obj));
 
             // The error must be checked before the body is read as T. An error body usually will
             // not deserialize into T.
@@ -71,8 +72,7 @@ namespace WebApi.Repo.ApiClient
 
         public async Task InvokePut<T>(string uri, string token, T obj)
         {
-            HandleToken(token);
-            var response = await httpClient.PutAsJsonAsync(GetUrl(uri), obj);
+            var response = await Send(HttpMethod.Put, uri, token, JsonContent.Create(obj));
 
             await HandleError(response);
 
@@ -81,8 +81,7 @@ namespace WebApi.Repo.ApiClient
 
         public async Task InvokeDelete(string uri, string token)
         {
-            HandleToken(token);
-            var response = await httpClient.DeleteAsync(GetUrl(uri));
+            var response = await Send(HttpMethod.Delete, uri, token, null);
 
 
             await HandleError(response);
@@ -93,6 +92,13 @@ namespace WebApi.Repo.ApiClient
         private string GetUrl(string uri)
         {
             return baseUrl + "/" + uri;
+        }
+
+        private Task<HttpResponseMessage> Send(HttpMethod method, string uri, string token, HttpContent content)
+        {
+            var request = new HttpRequestMessage(method, GetUrl(uri)) { Content = content };
+            request.Headers.Add("token", token);
+            return httpClient.SendAsync(request);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Database.Model.Contact;
 using Database.Model.Inventory;
 using Database.Repo.Model;
 using Xunit;
@@ -24,6 +25,24 @@ namespace WebApi.Repo.Tests
             await executer.InvokeDelete("api/Stock/DeleteStockLocationById/" + location.Id, token);
             var error = await Assert.ThrowsAsync<HttpRequestException>(() => executer.InvokeDelete("api/Stock/DeleteStockLocationById/" + location.Id, token));
             Assert.Equal("No StockLocation has that key.", error.Message);
+        }
+
+        [Fact]
+        public async Task ConcurrentCallsOnOneExecuterKeepEachCallersToken()
+        {
+            var token = await TestApi.SignIn();
+            var executer = TestApi.Executer();
+            var merchantApi = new MerchantApiService(executer);
+            var other = await merchantApi.AddMerchantUser(new MerchantUser { Name = "Sam", Email = TestApi.Tag() + "@demo.test", Password = "pw" }, token);
+            var otherToken = await merchantApi.MerchantLogin("demo", other.Email, "pw");
+            var calls = Enumerable.Range(0, 4).Select(i => Task.Run(async () =>
+            {
+                for (var n = 0; n < 1000; n++)
+                {
+                    Assert.Equal(i % 2 == 0 ? "owner@demo.test" : other.Email, (await executer.InvokeGet<MerchantUser>("api/Merchant/GetMerchantUserDetail", i % 2 == 0 ? token : otherToken)).Email);
+                }
+            }));
+            await Task.WhenAll(calls);
         }
     }
 }
