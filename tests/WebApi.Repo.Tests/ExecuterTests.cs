@@ -37,9 +37,10 @@ namespace WebApi.Repo.Tests
             var otherToken = await merchantApi.MerchantLogin("demo", other.Email, "pw");
             var calls = Enumerable.Range(0, 4).Select(i => Task.Run(async () =>
             {
+                var (email, callerToken) = i % 2 == 0 ? ("owner@demo.test", token) : (other.Email, otherToken);
                 for (var n = 0; n < 1000; n++)
                 {
-                    Assert.Equal(i % 2 == 0 ? "owner@demo.test" : other.Email, (await executer.InvokeGet<MerchantUser>("api/Merchant/GetMerchantUserDetail", i % 2 == 0 ? token : otherToken)).Email);
+                    Assert.Equal(email, (await executer.InvokeGet<MerchantUser>("api/Merchant/GetMerchantUserDetail", callerToken)).Email);
                 }
             }));
             await Task.WhenAll(calls);
