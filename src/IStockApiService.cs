@@ -25,7 +25,7 @@ namespace WebApi.Repo
         /// </summary>
         void UpdateProductItem(StockItem stock, string token);
 
-        Task<POSProductCategory> GetPOSProductCategoryById(int productId, string token);
+        Task<POSProductCategory> GetPOSProductCategoryById(int categoryId, string token);
         Task<POSProductCategory> AddPOSProductCategory(POSProductCategory category, string token);
         void UpdatePOSProductCategory(POSProductCategory category, string token);
         /// <summary>
