@@ -29,8 +29,7 @@ namespace WebApi.Repo.ApiClient
             this.httpClient = httpClient;
 
             httpClient.DefaultRequestHeaders.Clear();
-            // Every request asks for JSON, which is the format the ReadFromJson and GetFromJson
-            // calls expect.
+            // Every request asks for JSON, which is the format the ReadFromJson calls expect.
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
         }
@@ -41,8 +40,8 @@ namespace WebApi.Repo.ApiClient
         }
 
         /// <summary>
-        /// GetFromJsonAsync throws on a non-success status before reading the body, so GET failures
-        /// do not carry the server's message.
+        /// EnsureSuccessStatusCode throws on a non-success status before the body is read, so GET
+        /// failures do not carry the server's message.
         /// </summary>
         public async Task<T> InvokeGet<T>(string uri, string token)
         {
